@@ -90,7 +90,7 @@ public class CustomRain : Backdrop
             {
                 // Wraps each drop into the 384x244 field, so drops repeat across the screen
                 // instead of leaving.
-                Vector2 pos = new Vector2(mod(particles[i].Position.X - camera.X - 32, 384), mod(particles[i].Position.Y - camera.Y - 32, 244));
+                Vector2 pos = new Vector2(mod(particles[i].Position.X - camera.X - 32, 384) - 32, mod(particles[i].Position.Y - camera.Y - 32, 244) - 32);
                 Draw.Pixel.DrawCentered(pos, color, particles[i].Scale, particles[i].Rotation);
             }
         }
