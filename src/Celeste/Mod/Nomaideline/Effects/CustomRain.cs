@@ -50,10 +50,7 @@ public class CustomRain : Backdrop
         particles = new Particle[Amount];
         EffectColor = Calc.HexToColor(color);
         for (int i = 0; i < Amount; i++)
-        {
-            float range = realangle + Calc.Range(Calc.Random, -realanglerange, realanglerange);
-            particles[i].Init(speedMult, range, dropMultX, dropMultY);
-        }
+            particles[i].Init(speedMult, realangle + Calc.Range(Calc.Random, -realanglerange, realanglerange), dropMultX, dropMultY);
         Alpha = alpha;
         SpeedShiftX = speedShiftMultX;
         SpeedShiftY = speedShiftMultY;
